@@ -1,0 +1,28 @@
+using UnityEngine;
+
+public class TencentPlatformHelper : PlatformHelper
+{
+    public override bool NeedCenter
+    {
+        get { return true; }
+    }
+
+    public override void Login()
+    {
+        impLogin(false);
+    }
+
+    public override void QuickLogin()
+    {
+    }
+
+    public override void LoginFinish(string session)
+    {
+        StateAccount.instance.LoginGame(string.Empty, string.Empty, session);
+    }
+
+    public override bool NeedBind
+    {
+        get { return false; }
+    }
+}
