@@ -40,6 +40,16 @@ public class PlatformHelper
 
     protected void CheckUpdateSelf()
     {
+        if (clientVersion > float.Parse(Application.version, System.Globalization.CultureInfo.InvariantCulture))
+        {
+            UIMessageBox.Create(null, new MessageBoxData("发现新版本，是否前往下载？", false), (n) =>
+            {
+                if (n == 0)
+                {
+                    Application.OpenURL(downloadUrl);
+                }
+            });
+        }
     }
 
     protected void NotCheckUpdate()

@@ -171,6 +171,7 @@ public class StateAccount : SceneState
         Dictionary<string, string> data = new Dictionary<string, string>();
         data["name"] = LInputAccount.value;
         data["pass"] = LInputPassword.value;
+        LoginGame(data["name"], data["pass"]);
     }
 
     public void OnLBtnLogin()
@@ -231,6 +232,7 @@ public class StateAccount : SceneState
             PanelNickName.SetActive(true);
             tencentPlatform.SetActive(false);
             SetRandomIcon();
+            UIEventListener.Get(GenericHelper.FindChildByName(PanelNickName, "btnEnter")).onClick = delegate { CreatePlayer(accountInput.value); };
         }
         else
         {
@@ -254,6 +256,7 @@ public class StateAccount : SceneState
         }
 
         GameDataMng.UserInfo = new UserInfo(nickName);
+        InitUserInfoData();
         GameDataMng.UserInfo.IconName = iconSpr.spriteName;
         GameDataMng.UserInfo.registerTime = ServerTime.CurrentSecond;
         UserInfoUtil.Save();

@@ -615,6 +615,7 @@ public class StateRank : SceneState
         }
 
         myRank = info;
+        GameDataMng.UserInfo.rank = myRankIndex;
         return rankInfos;
     }
 }

@@ -218,6 +218,11 @@ public class StateRoleUpgrade : SceneState
             }
             else if (itemId == 2)
             {
+                GameDataMng.UserInfo.Diamond -= price;
+                roleInfo.AddOneLevel();
+                UIStateManager.share.ShowCommon(true);
+                SetAllProps();
+                UserInfoUtil.Save(null);
             }
         }
         else
@@ -239,6 +244,14 @@ public class StateRoleUpgrade : SceneState
         // charge screen opens.
         if (GameDataMng.UserInfo.Diamond >= dialoge)
         {
+            GameDataMng.UserInfo.Diamond -= dialoge;
+            for (int level = roleInfo.Level; level < roleInfo.GetMaxLevel(); level++)
+            {
+                roleInfo.AddOneLevel();
+            }
+            UIStateManager.share.ShowCommon(true);
+            SetAllProps();
+            UserInfoUtil.Save(null);
         }
         else
         {
