@@ -23,7 +23,14 @@ public static class Host
                 continue;
             }
             Console.WriteLine("> " + line);
-            Console.WriteLine(Do(line));
+            try
+            {
+                Console.WriteLine(Do(line));
+            }
+            catch (ArgumentException e)
+            {
+                Console.WriteLine(e.Message);
+            }
         }
     }
 
@@ -44,7 +51,8 @@ public static class Host
     /// </summary>
     public static string Do(string action)
     {
-        string[] words = action.Trim().Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
+        // The rest of the line is kept as typed: a name may start with a space.
+        string[] words = action.TrimStart().TrimEnd('\r', '\n').Split(' ', 3);
         string verb = words[0];
         string target = words.Length > 1 ? words[1] : null;
         string rest = words.Length > 2 ? words[2] : null;
@@ -60,6 +68,8 @@ public static class Host
                 result = "opened " + target;
                 break;
             case "click":
+                // Object names may hold spaces ("Button - Upgrade").
+                target = rest == null ? target : target + " " + rest;
                 Find(target).SendMessage("OnClick");
                 result = "clicked " + target;
                 break;
