@@ -1,18 +1,6 @@
+/// <summary>
+/// The EG channel: the SDK's login, logout and user centre as PlatformHelper does them.
+/// </summary>
 public class EGPlatformHelper : PlatformHelper
 {
-    public override bool NeedCenter
-    {
-        get { return true; }
-    }
-
-    public override void LoginFinish(string session)
-    {
-        StateAccount.instance.LoginGame(string.Empty, string.Empty, session);
-    }
-
-    public override bool NeedBind
-    {
-        get { return false; }
-    }
-    
 }
