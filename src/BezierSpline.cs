@@ -238,9 +238,6 @@ public class BezierSpline : MonoBehaviour {
 			
 			
 			
-			System.Array.Resize(ref modes, CurveCount + 1);
-			modes[modes.Length - 1] = modes[modes.Length - 2];
-			
 			offset = modes.Length - 1;
 			System.Array.Resize(ref modes, offset + bs.modes.Length);
 			System.Array.Copy(bs.modes, 0, modes, offset, bs.modes.Length);

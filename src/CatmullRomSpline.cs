@@ -129,13 +129,13 @@ public class CatmullRomSpline : MonoBehaviour {
 
 		float result = 0.0f;
 		
+		// Keeps the array index in range when time reaches 1.
+		offset = Mathf.Clamp(offset, 0, (stepsPerCurve * points.Length) - 1);
 
 		for(int i = 0; i < offset; ++i){
 			result += magnitudes[i];
 		}
 		
-		// Keeps the array index in range when time reaches 1.
-		offset = Mathf.Clamp(offset, 0, (stepsPerCurve * points.Length) - 1);
 		result += magnitudes[offset] * ( time - offset * deltaTime ) / deltaTime ;
 		return result;
 		

@@ -26,7 +26,7 @@ public class EnergyHelper
                 if (n + GameDataMng.UserInfo.AddtionalEnergy >= kMax)
                 {
                     GameDataMng.UserInfo.LastEnergyTime = ServerTime.CurrentSecond - 9000;
-                    energy = n + GameDataMng.UserInfo.AddtionalEnergy;
+                    energy = kMax + GameDataMng.UserInfo.AddtionalEnergy;
                 }
                 else
                 {

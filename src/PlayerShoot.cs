@@ -25,6 +25,12 @@ public class PlayerShoot : MonoBehaviour {
 	{
 		instance = this;
 		playerAnimator = GetComponent<Animator>();
+		laneState.OnLaneTransitionFinished = OnLaneTransitionFinished;
+	}
+
+	void OnLaneTransitionFinished(int fromLane, int toLane)
+	{
+		Debug.Log("PlayerShoot: lane " + fromLane + " -> " + toLane);
 	}
 
 	void Start()

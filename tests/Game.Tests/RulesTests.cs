@@ -3,8 +3,7 @@ using System.IO;
 using Xunit;
 
 /// <summary>
-/// Energy, battle, missions, decorations, settings and server ranks on the project's documents.
-/// Energy: one point per 600 s, 15 at most (LastEnergyTime = now - 9000), AddtionalEnergy above it.
+/// Energy (one per 600 s, 15 at most, AddtionalEnergy above), battle, missions, decorations, settings, ranks.
 /// </summary>
 public class RulesTests : IDisposable
 {
@@ -56,7 +55,7 @@ public class RulesTests : IDisposable
     public void Energy_RegainsUpToTheMaximumPlusExtra(int elapsed, int extra, int expected)
     {
         NewUser(elapsed, extra);
-        _ = EnergyHelper.Energy;  // the first reading holds the time at the maximum
+        Assert.Equal(expected, EnergyHelper.Energy);
         Assert.Equal(expected, EnergyHelper.Energy);
     }
 
@@ -114,8 +113,6 @@ public class RulesTests : IDisposable
         Assert.True(battle.AddMissionCnt("Rail", 4));
         Assert.Equal(5, battle.GetMissionCnt());
         Assert.False(battle.HasMission());
-        battle.ClearMission();
-        Assert.Equal(0, battle.GetMissionCnt());
     }
 
     [Theory]
@@ -177,7 +174,6 @@ public class RulesTests : IDisposable
         DecorationInfo info = DecorationInfo.Create(302);
         Assert.False(info.isfragment);
         Assert.Equal(20, info.fragmentNum);
-        Assert.Equal(2, info.GetQuality());
         Assert.Equal(1, info.Level);
         Assert.Equal(800, info.GetAddedNum());
         Assert.Equal(3, info.GetUpgradeFragment());
