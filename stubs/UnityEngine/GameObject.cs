@@ -37,7 +37,6 @@ namespace UnityEngine
             Engine.Sync(this);
         }
 
-        public bool CompareTag(string tag) { return this.tag == tag; }
 
         public T GetComponent<T>()
         {

@@ -22,6 +22,5 @@ namespace UnityEngine
             return co;
         }
 
-        public void StopAllCoroutines() { Engine.StopCoroutines(this); }
     }
 }
