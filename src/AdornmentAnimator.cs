@@ -41,7 +41,7 @@ public class AdornmentAnimator : MonoBehaviour {
 	{
 		if (mAnimator != null) {
 			foreach(Animator a in mAnimator) {
-				a.SetBool (ISIDLE, value);
+				if (a) a.SetBool (ISIDLE, value);
 			}
 		}
 	}
@@ -53,7 +53,7 @@ public class AdornmentAnimator : MonoBehaviour {
 
 		if (mAnimator != null) {
 			foreach(Animator a in mAnimator) {
-				a.SetBool (ISSLIDER, value);
+				if (a) a.SetBool (ISSLIDER, value);
 			}
 		}
 	}

@@ -14,14 +14,12 @@ public class CharacterRotate : MonoBehaviour {
 			// -0.5 * 2 gives one degree per pixel of horizontal drag, around the parent's y axis
 			// because the new rotation is multiplied in front.
 			rotateGroup.transform.localRotation = Quaternion.Euler(0f,  -0.5f * delta.x * 2, 0f) * rotateGroup.transform.localRotation;
-		}else{
-			rotateGroup.transform.localRotation = Quaternion.Euler(0f, -0.5f * delta.x * 2, 0f) * rotateGroup.transform.localRotation;
 		}
 		
 	}
 	
 	void TurnRole(bool leftToRight){	
-		float originY = rotateGroup.rotation.y;
+		float originY = 0f;
 		if(leftToRight){
 			originY += 15;
 		}else{

@@ -298,6 +298,7 @@ public class DecorationInfo
     /// </summary>
     public bool IsMaxLevel()
     {
-        return Level < GetUpgradeData().maxLevel ? false : true;
+        DecorationUpgradeData data = GetUpgradeData();
+        return data == null || Level >= data.maxLevel;
     }
 }

@@ -50,13 +50,14 @@ public class EnergyHelper
         {
             if (n + GameDataMng.UserInfo.AddtionalEnergy >= kMax)
             {
+                energy = kMax + GameDataMng.UserInfo.AddtionalEnergy - 1;
                 if (GameDataMng.UserInfo.AddtionalEnergy > 0)
                 {
                     GameDataMng.UserInfo.AddtionalEnergy--;
                 }
                 else
                 {
-                    GameDataMng.UserInfo.LastEnergyTime += kCoolDownTime;
+                    GameDataMng.UserInfo.LastEnergyTime = ServerTime.CurrentSecond - 9000 + kCoolDownTime;
                 }
             }
             else if (n >= 1)
@@ -78,7 +79,7 @@ public class EnergyHelper
         if (n >= kMax)
         {
             GameDataMng.UserInfo.AddtionalEnergy += amount;
-            energy = kMax + amount;
+            energy = kMax + GameDataMng.UserInfo.AddtionalEnergy;
             GameDataMng.UserInfo.LastEnergyTime = ServerTime.CurrentSecond - 9000;
         }
         else if (n >= 0)
@@ -86,7 +87,7 @@ public class EnergyHelper
             if (n + amount >= kMax)
             {
                 GameDataMng.UserInfo.AddtionalEnergy += n + amount - kMax;
-                energy = n + GameDataMng.UserInfo.AddtionalEnergy;
+                energy = kMax + GameDataMng.UserInfo.AddtionalEnergy;
                 GameDataMng.UserInfo.LastEnergyTime = ServerTime.CurrentSecond - 9000;
             }
             else
@@ -115,7 +116,8 @@ public class EnergyHelper
         
         if (n+amount >= kMax)
         {
-            energy = kMax;
+            GameDataMng.UserInfo.AddtionalEnergy += System.Math.Min(n, kMax) + amount - kMax;
+            energy = kMax + GameDataMng.UserInfo.AddtionalEnergy;
             GameDataMng.UserInfo.LastEnergyTime = ServerTime.CurrentSecond - 9000;
         }
         else 

@@ -8,8 +8,7 @@ public class RankItem : MonoBehaviour
 {
     public void Init(RankInfo info)
     {
-        // Rank counts from 0.
-        GenericHelper.FindChildWidgetByName<UILabel>(gameObject, "LabelRank").text = (info.Rank + 1).ToString();
+        GenericHelper.FindChildWidgetByName<UILabel>(gameObject, "LabelRank").text = info.Rank.ToString();
         GenericHelper.FindChildWidgetByName<UILabel>(gameObject, "LabelName").text = info.NickName;
         GenericHelper.FindChildWidgetByName<UILabel>(gameObject, "LabelScore").text = info.Score.ToString();
         GenericHelper.FindChildWidgetByName<UISprite>(gameObject, "Portrait").spriteName = info.Portrait;

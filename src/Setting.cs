@@ -9,7 +9,7 @@ public class Setting
     public float yRate = 0.65f;
     public float AudioVolume = 1.0f;
     public float MusicVolume = 1.0f;
-    private bool autologin = true;
+    public bool autologin = true;
     public static Setting Load()
     {
         Setting setting = GameSaveLoadMng.loadStringFromFile<Setting>("Setting", false);

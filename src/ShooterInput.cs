@@ -82,7 +82,7 @@ public class ShooterInput : MonoBehaviour
 		}
 		foreach (Touch touch in Input.touches)
 		{
-			if (touch.fingerId >= _currentSwipes.Count)
+			while (touch.fingerId >= _currentSwipes.Count)
 			{
 				_currentSwipes.Add(new Swipe());
 			}
@@ -93,7 +93,7 @@ public class ShooterInput : MonoBehaviour
 			{
 				if (CheckLimitedXAndYRange(touch.position.x, touch.position.y))
 				{
-					break;
+					continue;
 				}
 				swipe.pressed = true;
 				swipe.handled = false;

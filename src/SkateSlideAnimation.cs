@@ -49,6 +49,8 @@ public class SkateSlideAnimation : MonoBehaviour
 	{
 		if ((bool)PlayerShoot.instance.GetPlayerAnimator() && isPlayerOn)
 		{
+			Spawner.Kill(fxSpark);
+			isPlayerOn = false;
 			PlayerShoot.instance.OffHandRail();
 		}
 	}

@@ -68,8 +68,7 @@ public class StateAccount : SceneState
         accountInput = inputAccountMain.GetComponent<UIInput>();
         iconSpr = iconSpriteMain.GetComponent<UISprite>();
 
-        // This passes the nickname box text as the account to load; LoginGame then validates
-        // accountInput and not this argument.
+        // This passes the nickname box text as the account to load, and LoginGame validates it.
         UIEventListener.Get(buttonLoginMain).onClick = delegate
         {
             LoginGame(accountInput.value);
@@ -203,20 +202,20 @@ public class StateAccount : SceneState
     /// <param name="platstr">平台字符</param>
     public void LoginGame(string account = "", string password = "", string platstr = "")
     {
-        // Validation always runs on the nickname box, even when OnLogin passed the login panel's
-        // account.
-        if (!CheckNameCondition(accountInput))
+        // The nickname box is checked only when it holds the account; OnLogin and OnRegister have
+        // checked the login panel's account.
+        if (account == accountInput.value && !CheckNameCondition(accountInput))
         {
             return;
         }
 
-        if (CheckForbiddenWords(accountInput.value))
+        if (CheckForbiddenWords(account))
         {
             return;
         }
 
         // The loaded account decides the path: an empty Account means a new player and opens the
-        // nickname setup, otherwise login finishes at once.
+        // nickname setup, otherwise login finishes once the password matches the saved one.
         GameDataMng.UserInfo = UserInfo.Load(account);
 
         // A saved icon wins over the one on screen; the on-screen icon fills it in only when it is
@@ -232,7 +231,11 @@ public class StateAccount : SceneState
             PanelNickName.SetActive(true);
             tencentPlatform.SetActive(false);
             SetRandomIcon();
-            UIEventListener.Get(GenericHelper.FindChildByName(PanelNickName, "btnEnter")).onClick = delegate { CreatePlayer(accountInput.value); };
+            UIEventListener.Get(GenericHelper.FindChildByName(PanelNickName, "btnEnter")).onClick = delegate { CreatePlayer(accountInput.value, password); };
+        }
+        else if (GameDataMng.UserInfo.Password != password)
+        {
+            UIMessageBox.Create(new MessageBoxData("密码错误！", true));
         }
         else
         {
@@ -244,7 +247,8 @@ public class StateAccount : SceneState
     /// 创建玩家
     /// </summary>
     /// <param name="nickName"></param>
-    public void CreatePlayer(string nickName)
+    /// <param name="password">密码，缺省为空</param>
+    public void CreatePlayer(string nickName, string password = "")
     {
         if (!CheckNameCondition(accountInput))
         {
@@ -254,10 +258,17 @@ public class StateAccount : SceneState
         {
             return;
         }
+        // A name with a save is taken: a new player under it would overwrite that save.
+        if (!string.IsNullOrEmpty(UserInfo.Load(nickName).Account))
+        {
+            UIMessageBox.Create(new MessageBoxData("昵称已存在！换个名字试试。", true));
+            return;
+        }
 
         GameDataMng.UserInfo = new UserInfo(nickName);
         InitUserInfoData();
         GameDataMng.UserInfo.IconName = iconSpr.spriteName;
+        GameDataMng.UserInfo.Password = password;
         GameDataMng.UserInfo.registerTime = ServerTime.CurrentSecond;
         UserInfoUtil.Save();
         LoginGameSuccessed(true);
@@ -288,9 +299,9 @@ public class StateAccount : SceneState
     bool CheckForbiddenWords(string nickname)
     {
         // Checks every substring: i + 1 is the length and j the start, and each length is looked
-        // up only in forbiddenWords[i], the list for that length. A name longer than the number of
-        // lists goes past the end of forbiddenWords.
-        for (int i = 0; i < nickname.Length; i++)
+        // up only in forbiddenWords[i], the list for that length. Lengths past the last list hold
+        // no forbidden words.
+        for (int i = 0; i < nickname.Length && i < forbiddenWords.Count; i++)
         {
             for (int j = 0; j < nickname.Length - i; j++)
             {

@@ -579,11 +579,10 @@ public class StateRank : SceneState
 
             if (rankInfos.Count < count)
             {
-                // Entries scoring above the player keep index i (their 1-based rank shifted down
-                // by one), leaving a gap for the player. Entries at or below get i+1. Example:
-                // scores 90, 80, 70 and player 85 give ranks 1, 3, 4, and the player later goes in
-                // at rank 2.
-                rankInfo.Rank = (i + (isSelfRank ? 0 : 1));
+                // Entries scoring above the player keep their 1-based rank i+1. Entries at or
+                // below get i+2, leaving a gap for the player. Example: scores 90, 80, 70 and
+                // player 85 give ranks 1, 3, 4, and the player later goes in at rank 2.
+                rankInfo.Rank = (i + (isSelfRank ? 1 : 2));
                 rankInfos.Add(rankInfo);
             }
             else if (!isSelfRank)
@@ -593,11 +592,11 @@ public class StateRank : SceneState
         }
 
         // myRankIndex starts at 1 and grows once per higher score, so Rank is one-based. For
-        // example, two higher scores give rank 2 here, and the insert index below is 2 - 1 = 1.
+        // example, two higher scores give rank 3 here, and the insert index below is 3 - 1 = 2.
         RankInfo info = new RankInfo()
         {
             ID = GameDataMng.UserInfo.ID,
-            Rank = myRankIndex - 1,
+            Rank = myRankIndex,
             NickName = GameDataMng.UserInfo.Account,
             Score = GameDataMng.UserInfo.score,
             Portrait = GameDataMng.UserInfo.IconName

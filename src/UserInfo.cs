@@ -7,6 +7,8 @@ using UnityEngine;
 public class UserInfo
 {
     public string Account;
+    /// <summary>Set at registration; empty for a player made from the nickname box.</summary>
+    public string Password = string.Empty;
     public int ID;
     public string IconName;
     public int Level = 1;

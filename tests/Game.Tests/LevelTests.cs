@@ -139,6 +139,7 @@ public class LevelTests : IDisposable
         Host.Do("enter Rail");
         GameObject.Find("Rail").SetActive(false);
         Assert.False(player.GetBool("IsSlider") || skate.GetBool("IsSlider"));
+        Assert.Equal(0, effect.childCount);
     }
 
     [Fact]

@@ -69,7 +69,8 @@ public class LoginTests : IDisposable
     [Fact]
     public void J2_NewNameOpensTheSetupWhoseEnterCreatesAndSavesThePlayer()
     {
-        Host.Do("type InputAccount Tester");
+        // Longer than the forbidden-word lists, which go up to 20 letters.
+        Host.Do("type InputAccount TheQuickBrownFoxJumpsOver");
         Host.Do("click btnEnter");
         Assert.Null(GameObject.Find("PnlLogin"));
         Assert.Matches(Nickname, Host.Show());
@@ -121,6 +122,27 @@ public class LoginTests : IDisposable
         Assert.Contains("label LabelBody: " + ForbiddenName, Host.Show());
         Assert.Equal("GameStart", Application.loadedLevelName);
         Assert.Empty(Directory.GetFiles(saveDir, "User_*"));
+    }
+
+    [Fact]
+    public void NicknameSetup_RefusesATakenNameAndKeepsItsSave()
+    {
+        Host.Do("type InputAccount Tester");
+        Host.Do("click btnEnter");
+        Host.Do("type InputAccount Tester");
+        Host.Do("click btnEnter");
+        GameDataMng.UserInfo.Gold = 5;
+        UserInfoUtil.Save();
+
+        Host.Start();
+        Host.Do("type InputAccount Other");
+        Host.Do("click btnEnter");
+        Host.Do("type InputAccount Tester");
+        Host.Do("click btnEnter");
+        Host.Do("frames 2");
+        Assert.Contains("label LabelBody: 昵称已存在！换个名字试试。", Host.Show());
+        Assert.Equal("GameStart", Application.loadedLevelName);
+        Assert.Equal(5, UserInfo.Load("Tester").Gold);
     }
 
     [Fact]
@@ -181,12 +203,35 @@ public class LoginTests : IDisposable
         Assert.Null(GameObject.Find("PnlLogin"));
         Assert.Equal("GameStart", Application.loadedLevelName);
 
+        Host.Do("type InputAccount Newbie");
+        Host.Do("click btnEnter");
+
+        // The login panel's own account is checked, not the nickname box.
         Host.Start();
-        Host.Do("type InputAccount Other");
+        Host.Do("type InputAccount  ");
+        Host.Do("type LInputAccount SuperAdmin");
+        Host.Do("click LBtnLogin");
+        Assert.Contains("label LabelBody: " + ForbiddenName, Host.Show());
+        Assert.NotNull(GameObject.Find("PnlLogin"));
         Host.Do("type LInputAccount Tester");
         Host.Do("click LBtnLogin");
         Assert.Equal("MainMenu", Application.loadedLevelName);
         Assert.Equal("Tester", GameDataMng.UserInfo.Account);
+
+        // A wrong or empty password logs nobody in.
+        foreach (string password in new[] { "wrong", "" })
+        {
+            Host.Start();
+            Host.Do("type LInputAccount Newbie");
+            Host.Do("type LInputPassword " + password);
+            Host.Do("click LBtnLogin");
+            Assert.Contains("label LabelBody: 密码错误！", Host.Show());
+            Assert.Equal("GameStart", Application.loadedLevelName);
+        }
+        Host.Do("type LInputPassword secret");
+        Host.Do("click LBtnLogin");
+        Assert.Equal("MainMenu", Application.loadedLevelName);
+        Assert.Equal("Newbie", GameDataMng.UserInfo.Account);
     }
 
     [Fact]

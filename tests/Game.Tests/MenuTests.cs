@@ -156,6 +156,8 @@ public class MenuTests : IDisposable
         Assert.Equal(12, Shown("label LabelScore").Count);
 
         Host.Do("click RewardBtn");
+        // The effects of the bars ranked 1 to 3 are hidden while the chest plays.
+        Assert.Equal(3, GameObject.Find("Grid").transform.Cast<Transform>().Count(bar => !bar.Find("Plane_1-1").gameObject.activeSelf));
         Assert.False(UserInfo.Load(account).isChangeScore);
         List<string> names = GameRuntimeData.uiNameList.ToList();
         Assert.Equal(2, names.Count);

@@ -64,11 +64,12 @@ public class RulesTests : IDisposable
     [InlineData(3300, 0, 600, 0, 4)]   // below the maximum
     [InlineData(9000, 2, 0, 1, 16)]    // extra energy goes first
     [InlineData(9000, 0, 600, 0, 14)]  // full, no extra
+    [InlineData(12000, 0, 3600, 0, 14)]  // idle past the maximum: one off the full 15
     public void UseEnergy_TakesExtraFirstThenOneCoolDown(int elapsed, int extra, int shift, int extraAfter, int energyAfter)
     {
         UserInfo user = NewUser(elapsed, extra);
         int last = user.LastEnergyTime;
-        EnergyHelper.UseEnergy();
+        Assert.Equal(energyAfter, EnergyHelper.UseEnergy());
         Assert.Equal(last + shift, user.LastEnergyTime);
         Assert.Equal(extraAfter, user.AddtionalEnergy);
         Assert.Equal(energyAfter, EnergyHelper.Energy);
@@ -82,19 +83,19 @@ public class RulesTests : IDisposable
     public void AddEnergy_KeepsWhatPassesTheMaximumAsExtra(int elapsed, int extra, int amount, int energyAfter, int extraAfter)
     {
         UserInfo user = NewUser(elapsed, extra);
-        EnergyHelper.AddEnergy(amount);
+        Assert.Equal(energyAfter, EnergyHelper.AddEnergy(amount));
         Assert.Equal(extraAfter, user.AddtionalEnergy);
         Assert.Equal(energyAfter, EnergyHelper.Energy);
     }
 
     [Theory]
-    [InlineData(8400, 5, 15)]  // 14 + 5: capped at 15, no extra
-    [InlineData(3300, 3, 8)]
-    public void AddEnergyInActivity_IsCappedAtTheMaximum(int elapsed, int amount, int expected)
+    [InlineData(8400, 5, 19, 4)]  // 14 + 5: the part past 15 goes to the extra
+    [InlineData(3300, 3, 8, 0)]
+    public void AddEnergyInActivity_KeepsWhatPassesTheMaximumAsExtra(int elapsed, int amount, int expected, int extraAfter)
     {
         UserInfo user = NewUser(elapsed);
         Assert.Equal(expected, EnergyHelper.AddEnergyInActivity(amount));
-        Assert.Equal(0, user.AddtionalEnergy);
+        Assert.Equal(extraAfter, user.AddtionalEnergy);
         Assert.Equal(expected, EnergyHelper.Energy);
     }
 
@@ -189,6 +190,10 @@ public class RulesTests : IDisposable
         Assert.Equal(3, info.Level);
         Assert.True(info.IsMaxLevel());
         Assert.Equal(0, info.GetAddedNum());
+
+        DecorationInfo unlisted = new DecorationInfo() { ID = 999, Level = 1 };
+        unlisted.AddOneLevel();
+        Assert.Equal(1, unlisted.Level);
     }
 
     [Fact]
@@ -212,6 +217,7 @@ public class RulesTests : IDisposable
         Assert.Equal(0.3f, loaded.yRate);
         Assert.Equal(0f, loaded.AudioVolume);
         Assert.Equal(0.4f, loaded.MusicVolume);
+        Assert.False(loaded.IsAutoLogin());
     }
 
     [Fact]
