@@ -19,8 +19,7 @@ public class MissionInfo
     }
     public int GetCD()
     {
-        var time = ServerTime.CurrentSecond;
-        return GetBaseData().time + LastTime - time;
+        return GetBaseData().time + LastTime - ServerTime.CurrentSecond;
     }
 
     public int GetTotalCd()

@@ -6,8 +6,7 @@ public class PlatformFactory
     {
         if (null == platformHelper)
         {
-            PlatformType t_type = PlatformHelper.PlatType;
-            switch (t_type)
+            switch (PlatformHelper.PlatType)
             {
                 case PlatformType.None:
                     {

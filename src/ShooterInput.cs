@@ -187,7 +187,7 @@ public class ShooterInput : MonoBehaviour
 	/// </summary>
 	private bool CheckLimitedXAndYRange(float inputX, float inputY)
 	{
-		return inputY < (float)Screen.height * 0.15f && inputX > (float)Screen.width * 0.8f;
+		return inputY < Screen.height * 0.15f && inputX > Screen.width * 0.8f;
 	}
 
 	/// <summary>

@@ -47,7 +47,7 @@ public class SkateSlideAnimation : MonoBehaviour
 	/// </summary>
 	private void OnDisable()
 	{
-		if ((bool)PlayerShoot.instance.GetPlayerAnimator() && isPlayerOn)
+		if (PlayerShoot.instance.GetPlayerAnimator() && isPlayerOn)
 		{
 			Spawner.Kill(fxSpark);
 			isPlayerOn = false;

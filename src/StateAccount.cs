@@ -279,10 +279,10 @@ public class StateAccount : SceneState
     /// </summary>
     bool CheckNameCondition(UIInput uiInputAccount)
     {
-        char[] variableName = uiInputAccount.value.ToCharArray();
+        char[] accountChars = uiInputAccount.value.ToCharArray();
         // Rejects an empty value and a value whose first character is whitespace; for example, "
         // bob" fails and "bob " passes.
-        if (string.IsNullOrEmpty(uiInputAccount.value) || string.IsNullOrEmpty(variableName[0].ToString().Trim()))
+        if (string.IsNullOrEmpty(uiInputAccount.value) || string.IsNullOrEmpty(accountChars[0].ToString().Trim()))
         {
             MessageBoxData msgData = new MessageBoxData();
             msgData.body = "账号或者首字母不能为空";
@@ -307,12 +307,11 @@ public class StateAccount : SceneState
             {
                 char[] outNickname = new char[i + 1];
                 nickname.CopyTo(j, outNickname, 0, i + 1);
-                string str3 = new string(outNickname);
+                string word = new string(outNickname);
                 // Only the substring is lowercased, so the word lists must already hold lowercase
                 // entries.
-                str3 = str3.ToLower();
-                bool daAnswer = forbiddenWords[i].Contains(str3);
-                if (daAnswer)
+                word = word.ToLower();
+                if (forbiddenWords[i].Contains(word))
                 {
                     UIMessageBox.Create(new MessageBoxData("含有禁用词！换个名字试试。", true));
                     return true;

@@ -103,22 +103,22 @@ public class StateRank : SceneState
 
         UIEventListener.Get(btnOffice).onClick = (go) =>
         {
-            SwitchPanel((int)kRankTblIDOffice);
+            SwitchPanel(kRankTblIDOffice);
         };
 
         UIEventListener.Get(btnLab).onClick = (go) =>
         {
-            SwitchPanel((int)kRankTblIDLab);
+            SwitchPanel(kRankTblIDLab);
         };
 
         UIEventListener.Get(btnGymnasium).onClick = (go) =>
         {
-            SwitchPanel((int)kRankTblIDGymnasium);
+            SwitchPanel(kRankTblIDGymnasium);
         };
 
-        tabs.Add((int)kRankTblIDOffice, btnOffice);
-        tabs.Add((int)kRankTblIDLab, btnLab);
-        tabs.Add((int)kRankTblIDGymnasium, btnGymnasium);
+        tabs.Add(kRankTblIDOffice, btnOffice);
+        tabs.Add(kRankTblIDLab, btnLab);
+        tabs.Add(kRankTblIDGymnasium, btnGymnasium);
 
         treasureContent = GenericHelper.FindChildByName(mRoot, "TreasureContent", true);
         spriteWidth = treasureContent.GetComponent<UISprite>().width;
@@ -190,7 +190,7 @@ public class StateRank : SceneState
     {
         if (rankBarPlayer != null)
         {
-            RankItem item = (RankItem)GenericHelper.GetComponent<RankItem>(rankBarPlayer);
+            RankItem item = GenericHelper.GetComponent<RankItem>(rankBarPlayer);
 
             item.Init(rankInfo);
         }
@@ -318,13 +318,11 @@ public class StateRank : SceneState
         UILabel nameLabel = GenericHelper.FindChildWidgetByName<UILabel>(tempItem, "Name", true);
         if (label)
         {
-            int number = GameRuntimeData.uiPropAmountList[i];
-            label.text = string.Format("X {0}", number);
+            label.text = string.Format("X {0}", GameRuntimeData.uiPropAmountList[i]);
         }
         if (nameLabel)
         {
-            string UIName = GameRuntimeData.uiNameList[i];
-            nameLabel.text = UIName;
+            nameLabel.text = GameRuntimeData.uiNameList[i];
         }
 
         // Items are spaced evenly across the content sprite, in count + 1 gaps. For example, width
