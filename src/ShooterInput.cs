@@ -141,41 +141,41 @@ public class ShooterInput : MonoBehaviour
 		{
 			dpi = 96f;
 		}
-		float num = Vector2.Distance(swipe.start, swipe.end) / dpi;
-		if (num < _swipeInfo.distanceMin)
+		float inches = Vector2.Distance(swipe.start, swipe.end) / dpi;
+		if (inches < _swipeInfo.distanceMin)
 		{
 			return SwipeDir.None;
 		}
 		Vector3 v = swipe.end - swipe.start;
 		SwipeDir result = SwipeDir.None;
-		float num2 = 0f;
+		float bestScore = 0f;
 		// Weighted dot products: up ×1, down ×1.2, left/right ×1.6. The largest positive one wins.
 		// For v = (10, 10), up scores 10 and right scores 16, so diagonals resolve to horizontal.
-		float num3 = 1f;
-		float num4 = 1.2f;
-		float num5 = 1.5999999f;
-		float num6 = Vector3.Dot(v, Vector3.up * num3);
-		if (num6 > num2)
+		float upWeight = 1f;
+		float downWeight = 1.2f;
+		float sideWeight = 1.5999999f;
+		float score = Vector3.Dot(v, Vector3.up * upWeight);
+		if (score > bestScore)
 		{
-			num2 = num6;
+			bestScore = score;
 			result = SwipeDir.Up;
 		}
-		num6 = Vector3.Dot(v, Vector3.down * num4);
-		if (num6 > num2)
+		score = Vector3.Dot(v, Vector3.down * downWeight);
+		if (score > bestScore)
 		{
-			num2 = num6;
+			bestScore = score;
 			result = SwipeDir.Down;
 		}
-		num6 = Vector3.Dot(v, Vector3.left * num5);
-		if (num6 > num2)
+		score = Vector3.Dot(v, Vector3.left * sideWeight);
+		if (score > bestScore)
 		{
-			num2 = num6;
+			bestScore = score;
 			result = SwipeDir.Left;
 		}
-		num6 = Vector3.Dot(v, Vector3.right * num5);
-		if (num6 > num2)
+		score = Vector3.Dot(v, Vector3.right * sideWeight);
+		if (score > bestScore)
 		{
-			num2 = num6;
+			bestScore = score;
 			result = SwipeDir.Right;
 		}
 		return result;

@@ -68,10 +68,10 @@ public class StagePrepare : SceneState
                 // Only the last pair in the reward dictionary is kept, so a tier with several
                 // rewards shows just one; an empty dictionary leaves itemId 0, which must exist in
                 // ItemConfig or the lookup below throws.
-                foreach (KeyValuePair<int, int> item2 in dic)
+                foreach (KeyValuePair<int, int> reward in dic)
                 {
-                    itemId = item2.Key;
-                    num = item2.Value;
+                    itemId = reward.Key;
+                    num = reward.Value;
                 }
                 conditionLabel.text = "一星条件";
                 GameObject spriteStar1= GenericHelper.FindChildByName(condition1, "SpriteStar1");
@@ -83,10 +83,10 @@ public class StagePrepare : SceneState
             {
                 conditionContent = stageConfig.starTwo.ToString();
                 dic = GameDataMng.GameInfo.StageFiniteConfigs[GameRuntimeData.stageIDFinite].starTwoReward;
-                foreach (KeyValuePair<int, int> item2 in dic)
+                foreach (KeyValuePair<int, int> reward in dic)
                 {
-                    itemId = item2.Key;
-                    num = item2.Value;
+                    itemId = reward.Key;
+                    num = reward.Value;
                 }
                 conditionLabel.text = "二星条件";
                 GameObject spriteStar1 = GenericHelper.FindChildByName(condition1, "SpriteStar1");
@@ -99,10 +99,10 @@ public class StagePrepare : SceneState
             {
                 conditionContent = stageConfig.starThree.ToString();
                 dic = GameDataMng.GameInfo.StageFiniteConfigs[GameRuntimeData.stageIDFinite].starThreeReward;
-                foreach (KeyValuePair<int, int> item2 in dic)
+                foreach (KeyValuePair<int, int> reward in dic)
                 {
-                    itemId = item2.Key;
-                    num = item2.Value;
+                    itemId = reward.Key;
+                    num = reward.Value;
                 }
                 conditionLabel.text = "三星条件";
                 GameObject spriteStar1 = GenericHelper.FindChildByName(condition1, "SpriteStar1");

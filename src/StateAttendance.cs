@@ -20,17 +20,17 @@ public class StateAttendance : SceneState
         UIEventListener.Get(btn_full).onClick = delegate { ToSceneNotice(); };
         // True when the last login was before the end of that day, meaning today's reward has not
         // been claimed.
-        bool todayRead = ServerTime.CurrentSecond > ServerTime.TodayEndTime(GameDataMng.UserInfo.LastLoginTime);
-        DelegateAction(todayRead);
+        bool canSignIn = ServerTime.CurrentSecond > ServerTime.TodayEndTime(GameDataMng.UserInfo.LastLoginTime);
+        DelegateAction(canSignIn);
     }
 
     /// <summary>
     /// signIn.
     /// </summary>
-    private void DelegateAction(bool flag)
+    private void DelegateAction(bool canSignIn)
     {
         // Already claimed today: show the tick and the go-on button and hide sign-in.
-        if (todayInfo != null && flag == false)
+        if (todayInfo != null && canSignIn == false)
         {
             getFlag.SetActive(true);
             btn_full.SetActive(true);
@@ -47,11 +47,11 @@ public class StateAttendance : SceneState
     /// <summary>
     /// SignIn
     /// </summary>
-    private void SetSignIn(bool tem, int signDay)
+    private void SetSignIn(bool canSignIn, int signDay)
     {
         // If today is already claimed, step back one day so that the highlight stays on the day
         // just claimed; 0 wraps to 6, the last day of seven.
-        if (tem == false)
+        if (canSignIn == false)
         {
             if (signDay == 0)
             {
@@ -86,7 +86,7 @@ public class StateAttendance : SceneState
             {
                 todayInfo = item.Value;
                 //领取过显示勾勾
-                goFlag.SetActive(tem == false);
+                goFlag.SetActive(canSignIn == false);
                 goMask.SetActive(false);
                 goSelect.SetActive(true);
                 goEffect.SetActive(true);
@@ -121,8 +121,8 @@ public class StateAttendance : SceneState
     private void FillLoginReward()
     {
         int signDay = GameDataMng.UserInfo.SignInDays;
-        bool flag = ServerTime.CurrentSecond > ServerTime.TodayEndTime(GameDataMng.UserInfo.LastLoginTime);
-        SetSignIn(flag, signDay);
+        bool canSignIn = ServerTime.CurrentSecond > ServerTime.TodayEndTime(GameDataMng.UserInfo.LastLoginTime);
+        SetSignIn(canSignIn, signDay);
     }
 
 

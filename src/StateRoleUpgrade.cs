@@ -239,12 +239,12 @@ public class StateRoleUpgrade : SceneState
     private void OnButtonRoleMax(GameObject go)
     {
         RoleInfo roleInfo = UserInfoUtil.GetOneRoleInfo(GameRuntimeData.currentSelectPeople);
-        int dialoge = roleInfo.GetMaxCost();
+        int maxCost = roleInfo.GetMaxCost();
         // The diamond cost is compared against the current balance. When it falls short, the
         // charge screen opens.
-        if (GameDataMng.UserInfo.Diamond >= dialoge)
+        if (GameDataMng.UserInfo.Diamond >= maxCost)
         {
-            GameDataMng.UserInfo.Diamond -= dialoge;
+            GameDataMng.UserInfo.Diamond -= maxCost;
             for (int level = roleInfo.Level; level < roleInfo.GetMaxLevel(); level++)
             {
                 roleInfo.AddOneLevel();
