@@ -25,7 +25,7 @@ public class EnergyHelper
             {
                 if (n + GameDataMng.UserInfo.AddtionalEnergy >= kMax)
                 {
-                    GameDataMng.UserInfo.LastEnergyTime = ServerTime.CurrentSecond - 9000;
+                    GameDataMng.UserInfo.LastEnergyTime = ServerTime.CurrentSecond - kMax * kCoolDownTime;
                     energy = kMax + GameDataMng.UserInfo.AddtionalEnergy;
                 }
                 else
@@ -57,7 +57,7 @@ public class EnergyHelper
                 }
                 else
                 {
-                    GameDataMng.UserInfo.LastEnergyTime = ServerTime.CurrentSecond - 9000 + kCoolDownTime;
+                    GameDataMng.UserInfo.LastEnergyTime = ServerTime.CurrentSecond - kMax * kCoolDownTime + kCoolDownTime;
                 }
             }
             else if (n >= 1)
@@ -80,7 +80,7 @@ public class EnergyHelper
         {
             GameDataMng.UserInfo.AddtionalEnergy += amount;
             energy = kMax + GameDataMng.UserInfo.AddtionalEnergy;
-            GameDataMng.UserInfo.LastEnergyTime = ServerTime.CurrentSecond - 9000;
+            GameDataMng.UserInfo.LastEnergyTime = ServerTime.CurrentSecond - kMax * kCoolDownTime;
         }
         else if (n >= 0)
         {
@@ -88,7 +88,7 @@ public class EnergyHelper
             {
                 GameDataMng.UserInfo.AddtionalEnergy += n + amount - kMax;
                 energy = kMax + GameDataMng.UserInfo.AddtionalEnergy;
-                GameDataMng.UserInfo.LastEnergyTime = ServerTime.CurrentSecond - 9000;
+                GameDataMng.UserInfo.LastEnergyTime = ServerTime.CurrentSecond - kMax * kCoolDownTime;
             }
             else
             {
@@ -118,7 +118,7 @@ public class EnergyHelper
         {
             GameDataMng.UserInfo.AddtionalEnergy += System.Math.Min(n, kMax) + amount - kMax;
             energy = kMax + GameDataMng.UserInfo.AddtionalEnergy;
-            GameDataMng.UserInfo.LastEnergyTime = ServerTime.CurrentSecond - 9000;
+            GameDataMng.UserInfo.LastEnergyTime = ServerTime.CurrentSecond - kMax * kCoolDownTime;
         }
         else 
         {
