@@ -19,12 +19,12 @@ public class CharacterRotate : MonoBehaviour {
 	}
 	
 	void TurnRole(bool leftToRight){	
-		float originY = 0f;
+		float angleY = 0f;
 		if(leftToRight){
-			originY += 15;
+			angleY += 15;
 		}else{
-			originY -= 15;
+			angleY -= 15;
 		}
-		rotateGroup.transform.Rotate(new Vector3(0, originY, 0));
+		rotateGroup.transform.Rotate(new Vector3(0, angleY, 0));
 	}
 }

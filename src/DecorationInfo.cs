@@ -229,7 +229,7 @@ public class DecorationInfo
        DecorationUpgradeData data = GetUpgradeData();
        if (data != null)
        {
-           return data.GetGetUpgradeAttributeID1(Level);
+           return data.GetUpgradeAttributeID1(Level);
        }
        return 0;
     }
@@ -243,7 +243,7 @@ public class DecorationInfo
         DecorationUpgradeData data = GetUpgradeData();
         if (data != null)
         {
-            return data.GetGetUpgradeAttributeID2(Level);
+            return data.GetUpgradeAttributeID2(Level);
         }
         return 0;
     }

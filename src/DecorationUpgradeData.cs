@@ -22,13 +22,13 @@ public class DecorationUpgradeData
         return data == null ? 0 : data.needFragment;
     }
 
-    public int GetGetUpgradeAttributeID1(int level)
+    public int GetUpgradeAttributeID1(int level)
     {
         DecorationLevelData data = GetLevel(level);
         return data == null ? 0 : data.attributeID1;
     }
 
-    public int GetGetUpgradeAttributeID2(int level)
+    public int GetUpgradeAttributeID2(int level)
     {
         DecorationLevelData data = GetLevel(level);
         return data == null ? 0 : data.attributeID2;

@@ -20,8 +20,8 @@ public class StateCharacter : SceneState
     private string buttonNameReturn = "Button - Return";
     private string buttonNameUp = "Button - Up";
     private string buttonNameUpgrade = "Button - Upgrade";
-    private string shopListName = "UIGrid";
-    private string shopListItemName = "Template_Item";
+    private string characterListName = "UIGrid";
+    private string characterListItemName = "Template_Item";
     private string labelCharacterName = "名字 ";
     private string labelCharacterHp = "生命值：";
     private string labelCharacterDefence = "护甲值：";
@@ -63,8 +63,8 @@ public class StateCharacter : SceneState
 
     private void InitCharacterList()
     {
-        characterList = GenericHelper.FindChildByName(root, shopListName);
-        characterListItem = GenericHelper.FindChildByName(characterList, shopListItemName);
+        characterList = GenericHelper.FindChildByName(root, characterListName);
+        characterListItem = GenericHelper.FindChildByName(characterList, characterListItemName);
 
         // Builds a single row, for the currently selected role only.
         for (int i = 0; i < 1; i++)
@@ -96,7 +96,7 @@ public class StateCharacter : SceneState
         // Hides this view and shows the upgrade panel, found as a sibling under root's parent.
         root.SetActive(false);
 
-        GameObject map_background = GenericHelper.FindChildByName(root.transform.parent.gameObject, "Panel - CharacterUpgrade");
-        map_background.SetActive(true);
+        GameObject upgradePanel = GenericHelper.FindChildByName(root.transform.parent.gameObject, "Panel - CharacterUpgrade");
+        upgradePanel.SetActive(true);
     }
 }

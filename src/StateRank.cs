@@ -148,7 +148,7 @@ public class StateRank : SceneState
 
         ChangeTabState(id);
 
-        InitFriendList();
+        InitRankList();
 
         // myRank may still be the default RankInfo when the cached list was used.
         SetPlayerRankInfo(myRank);
@@ -510,7 +510,7 @@ public class StateRank : SceneState
         }
     }
 
-    private void InitFriendList()
+    private void InitRankList()
     {
         // The cached rank list is used when it exists. Otherwise the list is built from server
         // data, and only that path sets myRank.
