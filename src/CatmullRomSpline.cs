@@ -21,9 +21,7 @@ public class CatmullRomSpline : MonoBehaviour {
 	
 	public Vector3 offset = new Vector3();
 	
-	private 
-	
-	void Init(){
+	private void Init(){
 		
 		Vector3[] positions = new Vector3[points.Length];
 		for(int i = 0; i < points.Length; ++i ){
